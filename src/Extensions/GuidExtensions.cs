@@ -10,7 +10,9 @@ namespace Clients.SailPlay.Extensions
     {
         public static int ToInt32(this Guid value)
         {
-            return Math.Abs(value.GetHashCode());
+            var hash = value.GetHashCode();
+            // Math.Abs throws on int.MinValue, whose magnitude no int holds: that hash folds to int.MaxValue.
+            return hash == int.MinValue ? int.MaxValue : Math.Abs(hash);
         }
     }
 }
