@@ -81,11 +81,8 @@ namespace SailPlayStub
                 {
                     return; // the listener was closed
                 }
-                string json;
-                lock (_departments)
-                {
-                    json = JsonSerializer.Serialize(Answer(context.Request));
-                }
+                // One thread answers every request in turn, so the state needs no lock.
+                var json = JsonSerializer.Serialize(Answer(context.Request));
                 context.Response.ContentType = "application/json";
                 context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(json));
                 context.Response.Close();
@@ -162,7 +159,7 @@ namespace SailPlayStub
                 case Partners + "tags/category/delete":
                 {
                     var category = DepartmentsCategory(query, departmentId);
-                    if (category == null || _tags.Values.Any(t => t.CategoryId == category.Id))
+                    if (category == null || HoldsTags(category))
                     {
                         return Error("Unknown category_id, or the category still holds tags");
                     }
@@ -181,8 +178,10 @@ namespace SailPlayStub
                 ? category
                 : null;
 
+        private bool HoldsTags(Category category) => _tags.Values.Any(t => t.CategoryId == category.Id);
+
         private object CategoryJson(Category category)
-            => new { id = category.Id, name = category.Name, is_category = true, has_children = _tags.Values.Any(t => t.CategoryId == category.Id) };
+            => new { id = category.Id, name = category.Name, is_category = true, has_children = HoldsTags(category) };
 
         private static object TagJson(Tag tag)
             => new { id = tag.Id, name = tag.Name, parent_id = tag.CategoryId, is_category = false, create_date = tag.CreateDate };
