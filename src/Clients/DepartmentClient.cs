@@ -156,7 +156,7 @@ namespace Clients.SailPlay.Clients
                     .AddParameterIfNotNull(NameQueryParam, categoryName);
 
                 return RestClient
-                    .CachedExecute<DepartmentsTagsCategoryCreateResponseContent>(request, Logger, AppCache, TimeSpan.FromHours(3));
+                    .Execute<DepartmentsTagsCategoryCreateResponseContent>(request);
             }
             catch (Exception ex)
             {
@@ -186,7 +186,7 @@ namespace Clients.SailPlay.Clients
                     .AddParameterIfNotNull(CategoryIdQueryParam, categoryId);
 
                 return RestClient
-                    .CachedExecute<DepartmentsTagsCreateResponseContent>(request, Logger, AppCache, TimeSpan.FromHours(3));
+                    .Execute<DepartmentsTagsCreateResponseContent>(request);
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace Clients.SailPlay.Clients
                     .AddParameterIfNotNull(DepartmentIdQueryParam, departmentId ?? storeDepartmentId);
 
                 return RestClient
-                    .CachedExecute<DepartmentsTagsAddResponseContent>(request, Logger, AppCache, TimeSpan.FromHours(3));
+                    .Execute<DepartmentsTagsAddResponseContent>(request);
             }
             catch (Exception ex)
             {
@@ -245,7 +245,7 @@ namespace Clients.SailPlay.Clients
                     .AddParameterIfNotNull(TagIdQueryParam, tagId);
 
                 return RestClient
-                    .CachedExecute<BaseSailPlayResponceContent>(request, Logger, AppCache, TimeSpan.FromHours(3));
+                    .Execute<BaseSailPlayResponceContent>(request);
             }
             catch (Exception ex)
             {
@@ -273,7 +273,7 @@ namespace Clients.SailPlay.Clients
                     .AddParameterIfNotNull(CategoryIdQueryParam, categoryId);
 
                 return RestClient
-                    .CachedExecute<BaseSailPlayResponceContent>(request, Logger, AppCache, TimeSpan.FromHours(3));
+                    .Execute<BaseSailPlayResponceContent>(request);
             }
             catch (Exception ex)
             {

@@ -140,10 +140,16 @@ namespace Clients.SailPlay.Tests
         public void DeletedTagIsGone()
         {
             var department = Clients().Department;
-            var tagId = CreateTag(department);
+            var categoryId = CreateCategory(department);
+            var tagId = int.Parse(department.CreateTag("Tea", categoryId).Data.Tag.Id);
+            Assert.Equal("ok", department.AddTagToDepartment(tagId, 1002).Data.Status);
 
             Assert.Equal("ok", department.DeleteTag(tagId).Data.Status);
             Assert.Empty(department.GetDepartmentTags().Data.Tags);
+            // The same calls again reach the server, not the cache.
+            Assert.Equal("error", department.DeleteTag(tagId).Data.Status);
+            Assert.Equal("error", department.AddTagToDepartment(tagId, 1002).Data.Status);
+            Assert.NotEqual(tagId.ToString(), department.CreateTag("Tea", categoryId).Data.Tag.Id);
         }
 
         [Fact]
@@ -154,6 +160,9 @@ namespace Clients.SailPlay.Tests
 
             Assert.Equal("ok", department.DeleteTagsCategory(categoryId).Data.Status);
             Assert.Empty(department.GetDepartmentTagsCategory().Data.Categories);
+            // The same calls again reach the server, not the cache.
+            Assert.Equal("error", department.DeleteTagsCategory(categoryId).Data.Status);
+            Assert.NotEqual(categoryId, CreateCategory(department));
         }
 
         [Fact]
