@@ -77,20 +77,18 @@ namespace Clients.SailPlay.Clients
                     .AddParameter("application/x-www-form-urlencoded", requestBody.ToString(), ParameterType.RequestBody);
                 // The session is cached for twelve hours. Repeat calls in that window reuse the
                 // cached response instead of signing in again.
-                var response = RestClient.CachedExecute<LoginResponceContent>(request, Logger, AppCache, TimeSpan.FromHours(12));
-                return response;
+                return RestClient.CachedExecute<LoginResponceContent>(request, Logger, AppCache, TimeSpan.FromHours(12));
             }
             catch (Exception ex)
             {
                 // Failures come back as a response object with ErrorException set. Nothing is
                 // thrown to the caller.
                 Logger.Error(ex, "Authorization request failed with error: {ErrorMessage}", ex.Message);
-                var response = new RestResponse<LoginResponceContent>
+                return new RestResponse<LoginResponceContent>
                 {
                     ErrorException = ex,
                     ErrorMessage = ex.Message
                 };
-                return response;
             }
         }
     }
