@@ -28,7 +28,7 @@ namespace Clients.SailPlay.Clients
         private const string CategoryIdQueryParam = "category_id";
         private const string TagIdQueryParam = "tag_id";
         private const string DepartmentIdQueryParam = "department_id";
-        private const string UriPathForGetDepartmentName = "api/v2/partners/departments/list";
+        private const string UriPathForGetDepartment = "api/v2/partners/departments/list";
         private const string UriPathForGetDepartmentsTagsCategory = "api/v2/partners/departments/tags/category/list";
         private const string UriPathForGetDepartmentsTags = "api/v2/partners/departments/tags/list";
         private const string UriPathForCreateDepartmentsTagsCategory = "api/v2/partners/departments/tags/category/create";
@@ -61,7 +61,7 @@ namespace Clients.SailPlay.Clients
             {
                 // The department id from config goes on every request. If it is null, the
                 // parameter is left out instead of failing.
-                var request = new RestRequest { Resource = UriPathForGetDepartmentName }
+                var request = new RestRequest { Resource = UriPathForGetDepartment }
                    .AddParameterIfNotNull(StoreDepartmentIdKey, SailPlayConfig.StoreDepartmentId);
 
                 // A successful result is kept for three hours, so changes made on the server
